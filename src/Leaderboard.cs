@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Leaderboard : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	
+	
+	
+	
+	void Update () {
+	
+	}
+}

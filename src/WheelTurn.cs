@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class WheelTurn : MonoBehaviour {
+	
+	public Transform thisTransform;
+	
+	// Use this for initialization
+	void Start () {
+	
+		thisTransform = transform;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	// Spins 720 degrees, two full turns, per second about local X.
+	thisTransform.localEulerAngles = new Vector3(thisTransform.localEulerAngles.x  - 720 * Time.deltaTime, 0,0);
+	
+	}
+}
