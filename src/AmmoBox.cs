@@ -26,10 +26,10 @@ public class AmmoBox : MonoBehaviour {
 	
 	void ChoosePickups()
 	{
-		// When player two has the fire weapon and 150 ammo or less, reload is favoured. The int
+		// When player two has the laser and 150 ammo or less, reload is favoured. The int
 		// range gives 0 to 99, so 81 rolls in 100 force code 1. Together with the 19% fallback,
 		// the overall chance is about 87%.
-		if(playerTwoManager.ammo <= 150 && playerTwoManager.weapon == PLAYERTWO_WEAPON.FIRE)
+		if(playerTwoManager.ammo <= 150 && playerTwoManager.weapon == PlayerTwo.CurrentWeapon.laser)
 		{
 			int ammoChance = Random.Range(0,100);
 			if(ammoChance <= 80)

@@ -103,7 +103,7 @@ public class TestGame : MonoBehaviour
 	public void GetVerifiedUserCallback (User user)
 	{
 		Debug.Log ("GetVerifiedUserCallback : " + user.getName ());
-		guiText.text="GetVerifiedUserCallback : " + user.getName ();
+		guitext.text="GetVerifiedUserCallback : " + user.getName ();
 	}
 	public void AddHighscoreCallback (bool success)
 	{
