@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Pickup box. A content code of 1 to 3 selects material contents[contains - 1], so contents needs
-/// at least three entries.
+/// Pickup box. A content code of 1 to 4 selects material contents[contains - 1], so contents needs
+/// at least four entries.
 /// </summary>
 public class AmmoBox : MonoBehaviour {
 	private Transform thisTransform;
@@ -28,7 +28,7 @@ public class AmmoBox : MonoBehaviour {
 	{
 		// When player two has the laser and 150 ammo or less, reload is favoured. The int
 		// range gives 0 to 99, so 81 rolls in 100 force code 1. Together with the 19% fallback,
-		// the overall chance is about 87%.
+		// the overall chance is about 86%.
 		if(playerTwoManager.ammo <= 150 && playerTwoManager.weapon == PlayerTwo.CurrentWeapon.laser)
 		{
 			int ammoChance = Random.Range(0,100);
@@ -39,14 +39,14 @@ public class AmmoBox : MonoBehaviour {
 			}
 			else
 			{
-				// With an int argument the upper bound is exclusive, so this gives 1, 2 or 3.
-				contains = Random.Range(1,4);
+				// With an int argument the upper bound is exclusive, so this gives 1, 2, 3 or 4.
+				contains = Random.Range(1,5);
 				boxRenderer.material = contents[contains - 1];
 			}
 		}
 		else
 		{
-			contains = Random.Range(1,4);
+			contains = Random.Range(1,5);
 			boxRenderer.material = contents[contains - 1];
 		}
 	}
@@ -68,6 +68,7 @@ public class AmmoBox : MonoBehaviour {
 		
 		else if(contains == 4)
 		{
+			ChooseWeapon();
 		}
 		
 		Destroy(gameObject);

@@ -10,7 +10,7 @@ public class GetScore : MonoBehaviour {
 	private int currentIndex;
 	
 	void Start () {
-	
+		GetScores();
 	}
 	
 	

@@ -24,7 +24,7 @@ public class OilPiece : MonoBehaviour {
 		
 		// burning oil explodes enemy bikes
 		if(other.gameObject.tag == "BikeEnemy" && onFire == true){
-			other.gameObject.SendMessage("Explode");
+			other.gameObject.SendMessage("Explosion");
 		}
 		
 		// set on fire when shot

@@ -166,16 +166,14 @@ namespace UnityEngine
 		{
 			if (!obj) return;
 			obj.destroyed = true;
-			GameObject g = obj as GameObject;
-			if (g != null)
+			if (obj is GameObject g)
 			{
 				foreach (Transform child in g.transform) DestroyNow(child.gameObject);
 				if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
 				foreach (Component c in g.components) c.destroyed = true;
 				objects.Remove(g);
 			}
-			Component comp = obj as Component;
-			if (comp != null) comp.gameObject.components.Remove(comp);
+			if (obj is Component comp) comp.gameObject.components.Remove(comp);
 		}
 
 		internal static void Log(string line)
