@@ -132,7 +132,7 @@ public static class Driver {
 		if(main == null) return;
 		output.WriteLine("camera " + main.name + " at " + main.transform.position);
 		var near = Engine.Live().Where(g => g.GetComponent<Renderer>() != null && g.GetComponent<TextMesh>() == null && main.Sees(g.transform.position))
-			.OrderBy(g => Vector3.Distance(g.transform.position, main.transform.position)).Take(20);
+			.OrderBy(g => Vector3.Distance(g.transform.position, main.transform.position)).Take(30);
 		foreach(GameObject g in near) output.WriteLine("seen  " + g.name + " at " + g.transform.position);
 	}
 }

@@ -20,18 +20,18 @@ public class ButtonChooser : MonoBehaviour {
 	}
 	public void ButtonChoice(int choice)
 	{
-		// The int range gives 0, 1 or 2. A choice of 1 or 2 wins only on a match, so each button
-		// wins one time in three.
+		// The int range gives 0, 1 or 2. A choice of 1 or 2 loses only on a match, so each button
+		// loses one time in three.
 		int buttonLoser = Random.Range(0,3);
 		if(choice == buttonLoser)
-		{
-			gameManager.Win();
-		}
-		else
 		{
 			gameManager.Lose();
 			// The added Rigidbody hands the test subject over to physics, so it drops.
 			littleMan.AddComponent<Rigidbody>();
+		}
+		else
+		{
+			gameManager.Win();
 		}
 	}
 	

@@ -34,9 +34,9 @@ public class ElectricFloorChamber : MonoBehaviour {
 	
 	void ChooseStartPosition()
 	{
-		// The int upper bound is exclusive, so with 30 tiles the start index is 0 to 28. The
+		// The int upper bound is exclusive, so with 30 tiles the start index is 0 to 29. The
 		// subject's height is kept.
-		int start = Random.Range(0, floorTiles.Count-1);
+		int start = Random.Range(0, floorTiles.Count);
 		littleMan.transform.position = new Vector3(floorTiles[start].transform.position.x, littleMan.transform.position.y, floorTiles[start].transform.position.z);
 	}
 	

@@ -32,6 +32,7 @@ public class ElectricFloorTile : MonoBehaviour {
 		
 	public void StartCharging()
 	{
+		isElectric = true;
 	}
 	
 	// Update is called once per frame

@@ -8,9 +8,10 @@ public class Laser : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other){
 		
+		// The message also reaches the parents, so a chamber hears of a laser touching its subject.
 		if(other.gameObject.tag == "Player")
 		{
-		other.gameObject.SendMessage("LaserHit");
+		other.gameObject.SendMessageUpwards("LaserHit");
 		}
 	
 		if(other.gameObject.tag == "Cube")
@@ -24,6 +25,15 @@ public class Laser : MonoBehaviour {
 		}
 	}
 	
+	
+	// Turns this laser off after delay seconds; LaserRun turns it on again.
+	public void TurnOff(float delay){
+		Invoke("SwitchOff", delay);
+	}
+	
+	void SwitchOff(){
+		gameObject.active = false;
+	}
 	
 	void Update () {
 	

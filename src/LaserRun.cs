@@ -12,12 +12,13 @@ public class LaserRun : MonoBehaviour {
 	private bool moving;
 
 	void Start () {
+		gameManager = GameObject.FindWithTag("GameManager").GetComponent<GameManager>();
 		LaserSequence1();
 		LaserSequence2();
 		InvokeRepeating("ToggleSet3",4,4);
 	}
 	
-	public void HitByLaser(){
+	public void LaserHit(){
 	gameManager.Lose();
 	
 	}
