@@ -106,6 +106,7 @@ public static class Driver {
 
 	// The page answers the portal sign-in call with the account.
 	public static void Login(string account, TextWriter output){
+		if(pageCall == null) Engine.Step();
 		if(pageCall == null){
 			output.WriteLine("the page has no sign-in call to answer");
 			return;

@@ -100,11 +100,9 @@ public class Player : MonoBehaviour {
 		// Runs once per install: a saved best from an earlier session is posted, then the flag
 		// blocks further posts here.
 		if(PlayerPrefs.GetInt("PlayedBefore") == 0){
-			int intTotalDistance = PlayerPrefs.GetInt("DistanceTravelled");
-			if(intTotalDistance >0){
-				// Posts the current run distance, which is 0 at Start, not the saved best read
-				// above.
-				leaderboardManager.PostScore(distanceTravelled);
+			float savedBest = PlayerPrefs.GetFloat("DistanceTravelled");
+			if(savedBest >0){
+				leaderboardManager.PostScore(savedBest);
 			}			
 			// set true
 			PlayerPrefs.SetInt("PlayedBefore",1);

@@ -68,6 +68,7 @@ public class TestGame : MonoBehaviour
 	}
 	public void PostScore(float distance)
 	{
+		GameJoltAPI.Instance.AddHighscore(distance + "", (int)distance);
 	}
 
 	void Update ()

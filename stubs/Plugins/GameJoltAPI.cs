@@ -41,7 +41,6 @@ public class GameJoltAPI {
 	public void Init(int gameId, string privateKey){
 		this.gameId = gameId;
 		this.privateKey = privateKey;
-		verifiedUser = null;
 	}
 
 	public void SetVerbose(bool verbose){
