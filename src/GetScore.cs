@@ -4,9 +4,6 @@ public class GetScore : MonoBehaviour {
 
 	public TextMesh[] texts;
 	public string[] playerPrefs;
-	/// <summary>
-	/// The index is never reset, so a second call reads past the first set of keys.
-	/// </summary>
 	private int currentIndex;
 	
 	void Start () {
@@ -18,6 +15,7 @@ public class GetScore : MonoBehaviour {
 	/// texts and playerPrefs are paired by position.
 	/// </summary>
 	public void GetScores(){
+	currentIndex = 0;
 	foreach(TextMesh x in texts){
 
 		var score = PlayerPrefs.GetFloat(playerPrefs[currentIndex]);

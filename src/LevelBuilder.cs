@@ -281,11 +281,10 @@ public class LevelBuilder : MonoBehaviour {
 			BuildRightOut();
 			trackStyle = TrackStyle.normal;
 		} else if ( trackStyle == TrackStyle.normal ) {
-			// Chance of a blank tile: 0..50 out of 0..99 gives 51% below 30 pieces. The 20–30
-			// branch can never be reached, because the first branch already covers it. From 50 to
-			// 69 it is 21%, otherwise 16%.
+			// Chance of a blank tile: 0..50 out of 0..99 gives 51% below 20 pieces and 0..30 gives
+			// 31% from 20 to 29. From 50 to 69 it is 21%, otherwise 16%.
 			int decisionBreeder = Random.Range (0, 100);
-			if (builtPieces >= 0 && builtPieces < 30) {
+			if (builtPieces >= 0 && builtPieces < 20) {
 				if (decisionBreeder <= 50) {
 					BuildBlankTile();
 					return;

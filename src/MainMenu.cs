@@ -152,8 +152,8 @@ public class MainMenu : MonoBehaviour {
 	}
 	
 	private void ShowOpeningText () {
-		// The exclusive upper bound means the last openingText entry is never shown.
-		int textChoice = Random.Range(0,openingText.Length - 1);
+		// The exclusive upper bound lets any openingText entry show.
+		int textChoice = Random.Range(0,openingText.Length);
 		
 		//Get opening text start position
 		Vector3 openingTextStart = openingText[textChoice].transform.position;
