@@ -156,7 +156,7 @@ public static class RunnerScene {
 		}
 		Art("StartTrack", null, new Vector3(-11, -0.5f, 160));
 		GameObject startTrigger = Obj("StartTrigger", null, new Vector3(-11, 1, 260));
-		startTrigger.AddComponent<BoxCollider>().size = new Vector3(40, 10, 2);
+		startTrigger.AddComponent<BoxCollider>().size = new Vector3(40, 1.6f, 2);
 		startTrigger.collider.isTrigger = true;
 		StartTrigger trigger = startTrigger.AddComponent<StartTrigger>();
 		FanTile(new Vector3(-6, 0, 300));
@@ -442,7 +442,7 @@ public static class RunnerScene {
 
 	// A fan between two buttons; a click on a button pulls the fan toward it.
 	public static Fan FanWithButtons(Transform parent, string tag){
-		GameObject body = Box("Fan", parent, new Vector3(0, 0.5f, 0), new Vector3(2, 1, 2), tag);
+		GameObject body = Box("Fan", parent, new Vector3(0, 0.3f, 0), new Vector3(2, 0.6f, 2), tag);
 		Fan fan = body.AddComponent<Fan>();
 		fan.fan = body.transform;
 		Art("FanBlade", body.transform, new Vector3(0, 0.6f, 0));

@@ -209,4 +209,20 @@ public class ObstacleTests {
 		Engine.Step();
 		Assert.False(barrel);
 	}
+
+	[Fact]
+	public void BarrelsAndSpillsThatLeaveTheViewNoLongerCount(){
+		Quiet();
+		GameObject barrel = Child(Place(builder.barrellTiles[0], -11, 60), "Barrel");
+		GameObject spill = Child(Place(builder.oilTiles[0], -11, 60), "OilPiece");
+		Assert.True(barrel.collider.enabled);
+		barrel.transform.position = new Vector3(-11, 1.5f, -100);
+		spill.transform.position = new Vector3(-11, 0, -100);
+		Engine.Step();
+		Assert.False(barrel.collider.enabled);
+		Assert.False(spill);
+		barrel.transform.position = new Vector3(-11, 1.5f, 60);
+		Engine.Step();
+		Assert.True(barrel.collider.enabled);
+	}
 }
