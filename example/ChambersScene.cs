@@ -23,7 +23,7 @@ public static class ChambersScene {
 		manager.currentDeathChamber = tank;
 
 		CCTVCamera cctv = Art("CCTVCamera", null, new Vector3(-9, 7, 8)).AddComponent<CCTVCamera>();
-		cctv.cameraPositions = new Transform[] { Point("CCTVLeft", null, new Vector3(-6, 0, 0)), Point("CCTVRight", null, new Vector3(6, 0, 0)) };
+		cctv.cameraPositions = new Transform[] { Point("CCTVLeft", null, new Vector3(-6, -1.5f, 0)), Point("CCTVRight", null, new Vector3(6, -1.5f, 0)) };
 		GameObject area = Obj("CCTVTriggerArea", null, zero);
 		area.AddComponent<BoxCollider>().size = new Vector3(3, 1, 3);
 		area.collider.isTrigger = true;
