@@ -113,8 +113,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -212,7 +210,6 @@ namespace UnityEngine
 			invokes.Add(new Engine.Pending { method = methodName, due = Time.time + time, rate = repeatRate });
 		}
 
-		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(p => p.method == methodName); }
 
 		public static void print(object message) { Debug.Log(message); }

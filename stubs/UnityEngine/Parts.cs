@@ -91,7 +91,7 @@ namespace UnityEngine
 		public static float volume = 1;
 	}
 
-	public enum WrapMode { Default, Once, Loop }
+	public enum WrapMode { Default, Loop }
 
 	public class Animation : Component
 	{

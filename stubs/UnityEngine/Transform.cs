@@ -16,7 +16,6 @@ namespace UnityEngine
 		public Quaternion localRotation { get { return localRot; } set { localRot = value.normalized; } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
 		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
 		public Transform parent { get { return parentTransform; } set { SetParent(value, true); } }
 
