@@ -9,12 +9,6 @@ public class RunnerTests {
 		return (GameObject)Object.Instantiate(prefab, at, Quaternion.identity);
 	}
 
-	static GameObject Shoot(string prefab, Vector3 at){
-		GameObject shot = (GameObject)Object.Instantiate(Resources.Load(prefab));
-		shot.transform.position = at;
-		return shot;
-	}
-
 	[Fact]
 	public void IntroDestroysTheWallFollowsTheRiderThenShowsTutorialOrMenu(){
 		Scene.Load("runner");
