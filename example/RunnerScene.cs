@@ -253,21 +253,19 @@ public static class RunnerScene {
 
 	// A 12 long stretch of track whose EndPosition marks where the next one joins.
 	static GameObject Tile(string name){
-		Transform tile;
-		return Prefab(Content(name, out tile));
+		return Prefab(Content(name));
 	}
 
-	static GameObject Content(string name, out Transform tile){
+	static GameObject Content(string name){
 		GameObject root = Obj(name, null, zero);
 		Art("Floor", root.transform, new Vector3(0, -0.5f, 6));
 		Obj("EndPosition", root.transform, new Vector3(0, 0, 12), "EndPosition");
-		tile = root.transform;
 		return root;
 	}
 
 	static GameObject PickupTile(){
-		Transform tile;
-		GameObject root = Content("PickupTile", out tile);
+		GameObject root = Content("PickupTile");
+		Transform tile = root.transform;
 		GameObject box = Box("AmmoBox", tile, new Vector3(0, 1, 6), new Vector3(2, 2, 2), "Untagged", true);
 		AmmoBox ammo = box.AddComponent<AmmoBox>();
 		ammo.boxTransform = box.transform;
@@ -283,8 +281,8 @@ public static class RunnerScene {
 	}
 
 	static GameObject LaserGateTile(){
-		Transform tile;
-		GameObject root = Content("LaserGateTile", out tile);
+		GameObject root = Content("LaserGateTile");
+		Transform tile = root.transform;
 		GameObject beam = Beam("LaserBeam", tile, new Vector3(-4, 1.5f, 8), 10);
 		beam.AddComponent<LightningTrigger>().affectedObject = beam;
 		GameObject emitter = Box("LaserEmitter", beam.transform, new Vector3(-6, 0, 0), new Vector3(1.5f, 3, 1.5f));
@@ -299,8 +297,8 @@ public static class RunnerScene {
 	}
 
 	static GameObject LaserWallTile(){
-		Transform tile;
-		GameObject root = Content("LaserWallTile", out tile);
+		GameObject root = Content("LaserWallTile");
+		Transform tile = root.transform;
 		GameObject sensor = Obj("LaserWallSensor", tile, new Vector3(0, 1, 1));
 		sensor.AddComponent<BoxCollider>().size = new Vector3(14, 4, 1);
 		sensor.collider.isTrigger = true;
@@ -316,8 +314,8 @@ public static class RunnerScene {
 	}
 
 	static GameObject BikeTile(){
-		Transform tile;
-		GameObject root = Content("BikeTile", out tile);
+		GameObject root = Content("BikeTile");
+		Transform tile = root.transform;
 		GameObject bike = Box("BikeEnemy", tile, new Vector3(-4, 1, 10), new Vector3(1.5f, 2, 3), "BikeEnemy");
 		Rigidbody body = bike.AddComponent<Rigidbody>();
 		body.isKinematic = true;
@@ -344,8 +342,8 @@ public static class RunnerScene {
 	}
 
 	static GameObject DoorTile(){
-		Transform tile;
-		GameObject root = Content("DoorTile", out tile);
+		GameObject root = Content("DoorTile");
+		Transform tile = root.transform;
 		DoorManager manager = root.AddComponent<DoorManager>();
 		manager.buttonsRqd = 2;
 		manager.doorButtonsHit = new bool[2];
@@ -363,8 +361,8 @@ public static class RunnerScene {
 	}
 
 	static GameObject RotatorTile(string name, float speed, bool setPosition){
-		Transform tile;
-		GameObject root = Content(name, out tile);
+		GameObject root = Content(name);
+		Transform tile = root.transform;
 		GameObject hub = Box("Rotator", tile, new Vector3(0, 1.5f, 6), new Vector3(1, 3, 1));
 		Rotator rotator = hub.AddComponent<Rotator>();
 		rotator.rotator = hub.transform;
@@ -380,8 +378,8 @@ public static class RunnerScene {
 	}
 
 	static GameObject ElectricTile(int panels){
-		Transform tile;
-		GameObject root = Content("ElectricTile" + panels, out tile);
+		GameObject root = Content("ElectricTile" + panels);
+		Transform tile = root.transform;
 		for(int i = 0; i < panels; i++){
 			GameObject panel = Box("ElectricPanel" + (i + 1), tile, new Vector3(-4 * (panels - 1) + 8 * i, 0, 3 + 3 * i), new Vector3(4, 0.5f, 3), "ElectricTile", true);
 			ElectricFloorTile electric = panel.AddComponent<ElectricFloorTile>();
@@ -400,8 +398,8 @@ public static class RunnerScene {
 	}
 
 	static GameObject BarrelTile(){
-		Transform tile;
-		GameObject root = Content("BarrelTile", out tile);
+		GameObject root = Content("BarrelTile");
+		Transform tile = root.transform;
 		ObjectPlacement placement = root.AddComponent<ObjectPlacement>();
 		placement.objectToMove = Barrel(tile, new Vector3(-4, 1.5f, 8)).transform;
 		placement.moveDistance = 4;
@@ -418,8 +416,8 @@ public static class RunnerScene {
 	}
 
 	static GameObject OilTile(int spills, bool barrel){
-		Transform tile;
-		GameObject root = Content("OilTile" + spills, out tile);
+		GameObject root = Content("OilTile" + spills);
+		Transform tile = root.transform;
 		for(int i = 0; i < spills; i++) Spill(tile, new Vector3(-4 * (spills - 1) + 8 * i, 0, 3 + 2 * i));
 		if(barrel) Barrel(tile, new Vector3(0, 1.5f, 10));
 		return Prefab(root);
@@ -427,8 +425,8 @@ public static class RunnerScene {
 
 	// Narrow sections: walls leave one lane open; the entry and exit pieces narrow or widen the track.
 	static GameObject LaneTile(string name, float lane, int step){
-		Transform tile;
-		GameObject root = Content(name, out tile);
+		GameObject root = Content(name);
+		Transform tile = root.transform;
 		if(lane != -4) Art("WallLeft", tile, new Vector3((lane - 6) / 2 - 1, 1, step == 1 ? 3 : 6));
 		if(lane != 4) Art("WallRight", tile, new Vector3((lane + 6) / 2 + 1, 1, step == -1 ? 9 : 6));
 		return Prefab(root);
