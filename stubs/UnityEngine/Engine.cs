@@ -99,7 +99,7 @@ namespace UnityEngine
 			Camera cam = Camera.main;
 			RaycastHit hit;
 			if (cam != null && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit, cam.farClipPlane))
-				Call(hit.collider.gameObject, "OnMouseOver", null);
+				hit.collider.gameObject.Send("OnMouseOver", null, false);
 		}
 
 		static void SendVisibility()
@@ -109,8 +109,8 @@ namespace UnityEngine
 			foreach (GameObject g in Live().Where(o => o.GetComponent<Renderer>() != null).ToArray())
 			{
 				bool seen = cam.Sees(g.transform.position);
-				if (seen && visible.Add(g)) Call(g, "OnBecameVisible", null);
-				else if (!seen && visible.Remove(g)) Call(g, "OnBecameInvisible", null);
+				if (seen && visible.Add(g)) g.Send("OnBecameVisible", null, false);
+				else if (!seen && visible.Remove(g)) g.Send("OnBecameInvisible", null, false);
 			}
 			visible.RemoveWhere(g => !g);
 		}
@@ -125,12 +125,6 @@ namespace UnityEngine
 			Time.timeScale = scale;
 			if (Application.levelBuilder != null) Application.levelBuilder(level);
 			foreach (MonoBehaviour b in Scripts(true)) Call(b, "OnLevelWasLoaded", level);
-		}
-
-		internal static void Call(GameObject g, string method, object arg)
-		{
-			foreach (Component c in g.components.ToArray())
-				if (c is MonoBehaviour && c) Call(c, method, arg);
 		}
 
 		// Calls every method of that name on the script, public or not; the value goes to a method that takes one.

@@ -139,13 +139,13 @@ namespace UnityEngine
 				if (!a || !b) continue;
 				if (a.isTrigger || b.isTrigger)
 				{
-					Engine.Call(a.gameObject, "OnTriggerEnter", b);
-					if (a && b) Engine.Call(b.gameObject, "OnTriggerEnter", a);
+					a.gameObject.Send("OnTriggerEnter", b, false);
+					if (a && b) b.gameObject.Send("OnTriggerEnter", a, false);
 				}
 				else
 				{
-					Engine.Call(a.gameObject, "OnCollisionEnter", new Collision { collider = b });
-					if (a && b) Engine.Call(b.gameObject, "OnCollisionEnter", new Collision { collider = a });
+					a.gameObject.Send("OnCollisionEnter", new Collision { collider = b }, false);
+					if (a && b) b.gameObject.Send("OnCollisionEnter", new Collision { collider = a }, false);
 				}
 			}
 		}
