@@ -134,6 +134,6 @@ public static class Driver {
 		output.WriteLine("camera " + main.name + " at " + main.transform.position);
 		var near = Engine.Live().Where(g => g.GetComponent<Renderer>() != null && g.GetComponent<TextMesh>() == null && main.Sees(g.transform.position))
 			.OrderBy(g => Vector3.Distance(g.transform.position, main.transform.position)).Take(30);
-		foreach(GameObject g in near) output.WriteLine("seen  " + g.name + " at " + g.transform.position);
+		foreach(GameObject g in near) output.WriteLine("seen  " + g.name + " at " + g.transform.position + " turned " + g.transform.rotation.eulerAngles);
 	}
 }

@@ -19,7 +19,8 @@ public class AmmoBox : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		playerTwoManager = GameObject.FindWithTag("PlayerTwo").GetComponent<PlayerTwo>();
-		playerManager = GameObject.FindWithTag("Player").GetComponent<Player>();
+		// While the shield is up the rider is tagged "Invincible".
+		playerManager = (GameObject.FindWithTag("Player") ?? GameObject.FindWithTag("Invincible")).GetComponent<Player>();
 		
 		ChoosePickups();
 	}

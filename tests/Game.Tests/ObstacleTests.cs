@@ -188,8 +188,8 @@ public class ObstacleTests {
 		PlayerTwo gunner = Scene.Find<PlayerTwo>("Gunner");
 		gunner.ammo = 10;
 		rider.canShoot = false;
-		// The shield goes last: while it is up the tag is Invincible and a new box finds no Player.
-		foreach(int contains in new[] { 1, 3, 4, 2 }){
+		// The boxes after the shield are laid while it is up and the rider is tagged Invincible.
+		foreach(int contains in new[] { 1, 2, 3, 4 }){
 			AmmoBox box = Child(Place(builder.pickupTiles[0], -11, 100), "AmmoBox").GetComponent<AmmoBox>();
 			box.contains = contains;
 			Touch(box.gameObject);
