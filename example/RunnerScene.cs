@@ -14,11 +14,13 @@ public static class RunnerScene {
 		LaserBullet bullet = laser.AddComponent<LaserBullet>();
 		bullet.thisTransform = laser.transform;
 		bullet.bulletSpeed = 100;
+		laser.layer = 12;
 		Resources.Register("laser", laser);
 		GameObject oil = Box("OilSlick", null, zero, new Vector3(0.5f, 0.5f, 1.5f), "OilGun");
 		OilSlick slick = oil.AddComponent<OilSlick>();
 		slick.thisTransform = oil.transform;
 		slick.bulletSpeed = 60;
+		oil.layer = 12;
 		Resources.Register("OilSlick", oil);
 		Resources.Register("OilPiece", Spill(null, zero));
 

@@ -140,7 +140,8 @@ public class RunnerTests {
 	[Fact]
 	public void GunnerFiresAtTheMouseAndCountsDown(){
 		Scene.Load("runner");
-		Scene.StartRun("Tutorial").run = false;
+		Player player = Scene.StartRun("Tutorial");
+		player.run = false;
 		Engine.Run(5);
 		PlayerTwo gunner = Scene.Find<PlayerTwo>("Gunner");
 		Driver.Aim("Fan", Scene.output);
@@ -151,6 +152,13 @@ public class RunnerTests {
 		gunner.ammo = 350;
 		Engine.Step();
 		Assert.Equal("Crosshair80", Cursor.current.name);
+		Place(Scene.Find<LevelBuilder>("Builder").barrellTiles[0], player.transform.position + new Vector3(0, -1, 30));
+		Engine.Step();
+		GameObject barrel = GameObject.Find("Barrel");
+		Assert.True(Driver.Aim("Barrel", Scene.output));
+		Driver.Hold(0.5f);
+		Assert.False(barrel);
+		Driver.Aim("Fan", Scene.output);
 
 		gunner.OilGun();
 		Assert.Equal("Oil Gun", gunner.ammoTextHeader.text);
