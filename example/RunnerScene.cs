@@ -59,6 +59,7 @@ public static class RunnerScene {
 		jukeBox.music = new AudioSource[] { Sound("Track1", jukeBox.transform, "Neon Highway"), Sound("Track2", jukeBox.transform, "Burnout"), Sound("Track3", jukeBox.transform, "Last Lap") };
 		jukeBox.songInfo = new string[] { "Neon Highway - The Spokes", "Burnout - Gearbox", "Last Lap - Chainline" };
 		jukeBox.trackLength = new int[] { 95, 120, 80 };
+		for(int i = 0; i < jukeBox.music.Length; i++) jukeBox.music[i].length = jukeBox.trackLength[i];
 		jukeBox.displayText = Text("NowPlaying", gui, new Vector3(0, 0, -15));
 
 		GameObject portal = Obj("GameJoltLeaderboards", null, zero);

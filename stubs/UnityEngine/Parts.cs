@@ -81,9 +81,13 @@ namespace UnityEngine
 	{
 		public string clip;
 		public float pitch = 1;
-		public bool playing;
-		public void Play() { playing = true; }
-		public void Stop() { playing = false; }
+		// A clip with a length ends by itself once that much time has passed after Play; without one it plays on.
+		public float length;
+		float end;
+		bool started;
+		public bool playing { get { return started && (length <= 0 || Time.time < end); } }
+		public void Play() { started = true; end = Time.time + length; }
+		public void Stop() { started = false; }
 	}
 
 	public static class AudioListener

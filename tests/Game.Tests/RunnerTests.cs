@@ -259,7 +259,8 @@ public class RunnerTests {
 		Assert.Equal(1, AudioListener.volume, 1);
 		Engine.Run(jukeBox.trackLength[index]);
 		Assert.DoesNotContain(jukeBox.songInfo[index], jukeBox.displayText.text);
-		AudioSource next = jukeBox.music.Single(track => track.playing && track != first);
+		AudioSource next = jukeBox.music.Single(track => track.playing);
+		Assert.NotSame(first, next);
 		jukeBox.Slow();
 		Engine.Run(1);
 		Assert.True(next.pitch < 0.2f);
