@@ -53,17 +53,20 @@ public static class Driver {
 	}
 
 	// Puts the mouse on the object, as seen by a camera that shows it, the main camera first.
+	// Of several objects with that name, one that a camera sees, and not hidden behind another, is taken.
 	public static bool Aim(string name, TextWriter output){
-		GameObject target = GameObject.Find(name);
+		GameObject target = null;
 		List<Camera> cameras = Engine.Live().Select(g => g.GetComponent<Camera>()).Where(c => c != null).ToList();
 		cameras = cameras.OrderBy(c => c == Camera.main ? 0 : 1).ToList();
 		Camera seen = null;
-		foreach(Camera camera in target == null ? new List<Camera>() : cameras){
-			if(!camera.Sees(target.transform.position)) continue;
+		foreach(var pair in cameras.SelectMany(camera => Engine.Live().Where(g => g.name == name).Select(g => new { camera, candidate = g })).ToList()){
+			Camera camera = pair.camera;
+			GameObject candidate = pair.candidate;
+			if(!camera.Sees(candidate.transform.position)) continue;
 			RaycastHit hit;
-			Vector3 point = camera.WorldToScreenPoint(target.transform.position);
-			bool first = Physics.Raycast(camera.ScreenPointToRay(point), out hit, camera.farClipPlane) && hit.collider.gameObject == target;
-			if(seen == null || first) seen = camera;
+			Vector3 point = camera.WorldToScreenPoint(candidate.transform.position);
+			bool first = Physics.Raycast(camera.ScreenPointToRay(point), out hit, camera.farClipPlane) && hit.collider.gameObject == candidate;
+			if(seen == null || first){ seen = camera; target = candidate; }
 			if(first) break;
 		}
 		if(seen == null){
