@@ -58,8 +58,9 @@ public static class Driver {
 		GameObject target = null;
 		List<Camera> cameras = Engine.Live().Select(g => g.GetComponent<Camera>()).Where(c => c != null).ToList();
 		cameras = cameras.OrderBy(c => c == Camera.main ? 0 : 1).ToList();
+		List<GameObject> named = Engine.Live().Where(g => g.name == name).ToList();
 		Camera seen = null;
-		foreach(var pair in cameras.SelectMany(camera => Engine.Live().Where(g => g.name == name).Select(g => new { camera, candidate = g })).ToList()){
+		foreach(var pair in cameras.SelectMany(camera => named.Select(g => new { camera, candidate = g }))){
 			Camera camera = pair.camera;
 			GameObject candidate = pair.candidate;
 			if(!camera.Sees(candidate.transform.position)) continue;
