@@ -67,13 +67,15 @@ public class ElectricFloorChamber : MonoBehaviour {
 		
 		RaycastHit hit;
 		// Casts 100 units straight down from the subject. Only ElectricTile hits decide the
-		// outcome, and an electric one loses and is destroyed.
+		// outcome, and an electric one loses and is destroyed. A tile whose script was shot
+		// away is off.
 		if(Physics.Raycast(littleMan.transform.position, -Vector3.up, out hit, 100))
 		{
 			if(hit.collider.gameObject.tag == "ElectricTile")
 			{
 				print ("hit electric tile");
-				if(hit.collider.gameObject.GetComponent<ElectricFloorTile>().isElectric)
+				ElectricFloorTile tile = hit.collider.gameObject.GetComponent<ElectricFloorTile>();
+				if(tile != null && tile.isElectric)
 				{
 					print ("dead");
 					gameManager.Lose();
@@ -93,7 +95,10 @@ public class ElectricFloorChamber : MonoBehaviour {
 		GameObject[] tiles = GameObject.FindGameObjectsWithTag("ElectricTile");
 		foreach(GameObject tile in tiles)
 		{
+		if(!floorTiles.Contains(tile))
+		{
 		floorTiles.Add (tile);
+		}
 		}
 	}
 	
@@ -119,7 +124,7 @@ public class ElectricFloorChamber : MonoBehaviour {
 		}
 		
 		// Toggling getTiles in the Inspector collects every ElectricTile once. Toggling it again
-		// appends duplicates.
+		// adds only tiles not yet listed.
 		if(getTiles)
 		{
 			getTiles = false;

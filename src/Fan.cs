@@ -52,7 +52,7 @@ public class Fan : MonoBehaviour {
             }
             if(hit.collider.gameObject.rigidbody != null)
             {
-            	hit.collider.gameObject.rigidbody.AddRelativeForce(fan.up *fanForce);
+            	hit.collider.gameObject.rigidbody.AddForce(fan.up *fanForce);
             }
         }	
 		}

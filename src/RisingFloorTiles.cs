@@ -58,8 +58,10 @@ public class RisingFloorTiles : MonoBehaviour {
 		GameObject[] tiles = GameObject.FindGameObjectsWithTag("RisingFloorTile");
 
 		foreach(GameObject tile in tiles){
-			// The list is never cleared, so running this twice adds each tile a second time.
-			floorTiles.Add(tile);
+			// A tile already listed is not added again, so running this twice leaves no duplicates.
+			if(!floorTiles.Contains(tile)){
+				floorTiles.Add(tile);
+			}
 		}
 	}
 	

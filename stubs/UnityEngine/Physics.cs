@@ -65,7 +65,7 @@ namespace UnityEngine
 
 		public void AddForce(float x, float y, float z) { velocity = velocity + new Vector3(x, y, z); }
 		public void AddTorque(float x, float y, float z) { angularVelocity = angularVelocity + new Vector3(x, y, z); }
-		public void AddRelativeForce(Vector3 force) { velocity = velocity + transform.rotation * force; }
+		public void AddForce(Vector3 force) { velocity = velocity + force; }
 
 		public void AddExplosionForce(float force, Vector3 position, float radius, float upwardsModifier)
 		{

@@ -64,6 +64,15 @@ public class ChamberTests {
 		Engine.Run(2);
 		Assert.Equal(electric, !DunkTankFloor().active);
 		Assert.True(Scene.Logged(electric ? "dead" : "win"));
+
+		// A tile whose script was shot away is off: the subject on it wins.
+		Load();
+		chamber = manager.currentTestChamber.GetComponent<ElectricFloorChamber>();
+		RaycastHit under;
+		Physics.Raycast(chamber.littleMan.transform.position, -Vector3.up, out under, 100);
+		Object.Destroy(under.collider.GetComponent<ElectricFloorTile>());
+		Engine.Run(5.1f);
+		Assert.True(Scene.Logged("win"));
 	}
 
 	[Fact]

@@ -305,6 +305,8 @@ public class RunnerTests {
 		player.run = false;
 		Fan fan = Scene.Find<Fan>("Fan");
 		Quaternion before = fan.fan.rotation;
+		// A rider tipped on its side is still pushed along the fan's up.
+		player.transform.rotation = Quaternion.Euler(0, 0, 90);
 		player.transform.position = fan.p2.position;
 		Engine.Step();
 		Assert.NotEqual(before, fan.fan.rotation);
