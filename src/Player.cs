@@ -227,6 +227,7 @@ public class Player : MonoBehaviour {
 		}
 		
 		if(textOnScreen){
+			CancelInvoke("AnimateOutPickupText");
 			AnimateOutPickupText();
 		}
 	}
@@ -318,6 +319,7 @@ public class Player : MonoBehaviour {
 	// KILLS RIDER BY FIRE ==========
 	public void FireKill(){
 		fire.active = true;
+		run = false;
 		// disable camera
 		crashCamera.active = true;
 		cameraTransform.gameObject.SetActiveRecursively(false);
@@ -511,6 +513,7 @@ public class Player : MonoBehaviour {
 		print ("laser hit");
 		thisRigidbody.isKinematic = false;
 		dead = true;
+		run = false;
 		EndScreen();
 	}
 	
@@ -549,6 +552,7 @@ public class Player : MonoBehaviour {
 		print ("door hit");
 		thisRigidbody.isKinematic = false;
 		dead = true;
+		run = false;
 		EndScreen();
 	}
 	
@@ -586,6 +590,7 @@ public class Player : MonoBehaviour {
 	
 	public void AnimatePickupText(string textDisplay){
 		if(textOnScreen == false){
+		textOnScreen = true;
 		pickupText.active = true;
 		pickupTextMesh.text = textDisplay;
 		// Slides the text 70 units in; AnimateOutPickupText snaps it back by the same amount along

@@ -92,6 +92,7 @@ public class PlayerTwo : MonoBehaviour {
 	// sets weapon to laser
 	public void SwitchToLaser(){
 		weapon = CurrentWeapon.laser;
+		ammoTextHeader.text = "Laser";
 	}
 	// displays ammo
 	public void UpdateAmmoText(){
