@@ -29,7 +29,6 @@ public static class RunnerScene {
 		Transform gui = Obj("GUI", null, new Vector3(0, 1000, 0)).transform;
 		Transform ammoDisplay = Obj("AmmoDisplay", gui, new Vector3(-16, 0, 14)).transform;
 		Transform distanceDisplay = Obj("DistanceDisplay", gui, new Vector3(14, 0, 14)).transform;
-		distanceDisplay.localRotation = Quaternion.Euler(0, -90, 0);
 		TextMesh bikerText = Text("BikerText", gui, new Vector3(0, 0, -3));
 		bikerText.transform.localScale = zero;
 		TextMesh hintText = Text("HintText", gui, new Vector3(0, 0, -9));

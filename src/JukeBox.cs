@@ -44,9 +44,9 @@ public class JukeBox : MonoBehaviour {
 	void NextTrack(){
 		int whichToPlay = Random.Range(0,music.Length);
 		
-									// Drawing the same song again makes it redraw, so with one
-									// track this recursion never ends.
-									if(whichToPlay == currentSong)
+									// Drawing the same song again makes it redraw; a single
+									// track plays again.
+									if(whichToPlay == currentSong && music.Length > 1)
 									{
 									NextTrack();
 									

@@ -65,7 +65,7 @@ public class MainMenu : MonoBehaviour {
 	public void ShowGUI () {
 		if (!showTutorial) {
 			iTween.MoveBy(ammoDisplay.gameObject, iTween.Hash("z", -20f, "time", 0.5f, "easetype", "easeInOut"));
-			iTween.MoveBy(distanceDisplay.gameObject, iTween.Hash("x", 20f, "time", 0.5f, "easetype", "easeInOut"));
+			iTween.MoveBy(distanceDisplay.gameObject, iTween.Hash("z", 20f, "time", 0.5f, "easetype", "easeInOut"));
 		}
 	}
 	

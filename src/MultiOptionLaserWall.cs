@@ -9,8 +9,7 @@ public class MultiOptionLaserWall : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// On every player contact a new pattern is picked, but nothing here turns off the ones already
-	/// shown, so patterns can pile up over repeat passes.
+	/// On every player contact a new pattern is picked in place of the one shown.
 	/// </summary>
 	void OnTriggerEnter (Collider other) {
 		if (other.collider.gameObject.tag == "Player") {
@@ -19,6 +18,9 @@ public class MultiOptionLaserWall : MonoBehaviour {
 	}
 	
 	void ChooseConfiguration () {
+		foreach (GameObject laser in laserPositions) {
+			laser.SetActiveRecursively(false);
+		}
 		// Outcomes 0 and 1 both give CenterOnly, so the center-only pattern is twice as likely as
 		// any other (2 in 10).
 		int randomDecision = Random.Range(0,10);

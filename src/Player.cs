@@ -379,6 +379,7 @@ public class Player : MonoBehaviour {
 	// END FIRE KILL
 	
 	public void EndScreen(){
+		distanceTravelled = Mathf.Round(distanceTravelled);
 		float totalDistance = PlayerPrefs.GetFloat("TotalDistance");
 		
 		totalDistance += distanceTravelled;
@@ -613,10 +614,9 @@ public class Player : MonoBehaviour {
 		if(run == true){
 				
 				if(inGame == true){
-				// 100 units per second, rounded each frame, so the score is in whole metres.
+				// 100 units per second, shown in whole metres; EndScreen rounds the score.
 				distanceTravelled += 100 * Time.deltaTime;
-				distanceTravelled = Mathf.Round(distanceTravelled);
-				distanceText.text = string.Empty + distanceTravelled + "m";
+				distanceText.text = string.Empty + Mathf.Round(distanceTravelled) + "m";
 			// bike movement
 			if(Input.GetAxis("Horizontal")>0 && turningDisabled == false || Input.GetAxis("Horizontal") <0 && turningDisabled == false){
 		

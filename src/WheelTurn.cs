@@ -14,7 +14,7 @@ public class WheelTurn : MonoBehaviour {
 	void Update () {
 	
 	// Spins 720 degrees, two full turns, per second about local X.
-	thisTransform.localEulerAngles = new Vector3(thisTransform.localEulerAngles.x  - 720 * Time.deltaTime, 0,0);
+	thisTransform.Rotate(new Vector3(- 720 * Time.deltaTime, 0,0));
 	
 	}
 }

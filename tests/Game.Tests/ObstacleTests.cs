@@ -91,8 +91,16 @@ public class ObstacleTests {
 		Assert.False(beam);
 
 		GameObject wall = Place(builder.laserTiles[1], -11, 300);
-		GameObject[] patterns = Child(wall, "LaserWallSensor").GetComponent<MultiOptionLaserWall>().laserPositions;
-		Assert.Contains(patterns, laser => laser.active);
+		GameObject sensor = Child(wall, "LaserWallSensor");
+		GameObject[] patterns = sensor.GetComponent<MultiOptionLaserWall>().laserPositions;
+		// Each pass of the rider puts a new pattern, of one or two lasers, in place of the last.
+		for(int pass = 0; pass < 10; pass++){
+			Assert.InRange(patterns.Count(laser => laser.active), 1, 2);
+			sensor.transform.position = rider.transform.position;
+			Engine.Step();
+			sensor.transform.position = wall.transform.position;
+			Engine.Step();
+		}
 
 		Quiet();
 		Touch(Child(Place(builder.laserTiles[0], -11, 100), "LaserBeam"));

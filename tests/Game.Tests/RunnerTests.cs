@@ -82,6 +82,7 @@ public class RunnerTests {
 		Assert.Equal(500, Scene.Find<PlayerTwo>("Gunner").ammo);
 		Engine.Run(1);
 		Assert.Equal(14, GameObject.Find("AmmoDisplay").transform.localPosition.z, 2);
+		Assert.True(Vector3.Distance(new Vector3(14, 0, 14), GameObject.Find("DistanceDisplay").transform.localPosition) < 0.01f);
 	}
 
 	[Fact]
@@ -116,7 +117,14 @@ public class RunnerTests {
 		Scene.Load("runner");
 		Player player = Scene.StartRun("Tutorial");
 		Assert.EndsWith("m", player.distanceText.text);
-		Assert.True(player.distanceTravelled > 0);
+		float distance = player.distanceTravelled;
+		float lowest = 1;
+		for(int i = 0; i < 60; i++){
+			Engine.Step();
+			lowest = System.Math.Min(lowest, player.frontWheel.forward.y);
+		}
+		Assert.Equal(distance + 100, player.distanceTravelled, 0);
+		Assert.True(lowest < -0.9f);
 		Driver.Steer(-1, 2);
 		Assert.InRange(player.transform.position.x, -16.6f, -16.4f);
 		Assert.NotEqual(0, player.bikeTransform.localRotation.z);
@@ -267,6 +275,13 @@ public class RunnerTests {
 		jukeBox.Normal();
 		Engine.Run(0.5f);
 		Assert.Equal(1, next.pitch);
+
+		// A single track plays again.
+		Scene.Load("runner");
+		jukeBox = Scene.Find<JukeBox>("JukeBox");
+		jukeBox.music = new AudioSource[] { jukeBox.music[0] };
+		Engine.Run(jukeBox.trackLength[0] + 1);
+		Assert.True(jukeBox.music[0].playing);
 	}
 
 	[Fact]
