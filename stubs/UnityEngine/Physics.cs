@@ -63,7 +63,7 @@ namespace UnityEngine
 		public RigidbodyInterpolation interpolation;
 		public Vector3 velocity, angularVelocity;
 
-		public void AddForce(float x, float y, float z) { velocity = velocity + new Vector3(x, y, z); }
+		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void AddTorque(float x, float y, float z) { angularVelocity = angularVelocity + new Vector3(x, y, z); }
 		public void AddForce(Vector3 force) { velocity = velocity + force; }
 
