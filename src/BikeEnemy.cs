@@ -115,8 +115,7 @@ public class BikeEnemy : MonoBehaviour {
 	}
 	
 	public void Explosion()
-	{	Vector3 boomPosition = thisTransform.position;
-		
+	{
 		// Only colliders within 5 units are pushed, even though the explosion force radius is 10.
 		// Upward modifier 3 lifts them.
 		Collider[] colliders = Physics.OverlapSphere(thisTransform.position, 5);

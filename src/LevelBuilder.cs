@@ -529,10 +529,8 @@ public class LevelBuilder : MonoBehaviour {
 	
 	public void BuildLevel () {
 
-		int newTile = 0;
-		
 		// The exclusive upper bound means the last builderPrefabs entry is never picked.
-		newTile = Random.Range(0, builderPrefabs.Length-1);
+		int newTile = Random.Range(0, builderPrefabs.Length-1);
 		
 		Debug.Log("Starting Build");
 		GameObject tempLevel = Instantiate(builderPrefabs[newTile], thisTransform.position, thisTransform.rotation) as GameObject;

@@ -242,9 +242,7 @@ public class MainMenu : MonoBehaviour {
 				StartGame();
 			} else {
 				RaycastHit hit;
-				Ray mouseRay;
-						
-				mouseRay = guiCamera.ScreenPointToRay(Input.mousePosition);
+				Ray mouseRay = guiCamera.ScreenPointToRay(Input.mousePosition);
 						
 				if (Physics.Raycast(mouseRay, out hit, 100)) {
 					if (hit.collider.gameObject.tag == "Button") {

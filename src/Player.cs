@@ -469,7 +469,6 @@ public class Player : MonoBehaviour {
 	
 	public void Explode(){
 		
-		Vector3 explosionPos = thisTransform.position;
 		Collider[] colliders = Physics.OverlapSphere(thisTransform.position,5);
         foreach(Collider hit in colliders)
         {

@@ -144,17 +144,14 @@ public class PlayerTwo : MonoBehaviour {
 					}
 					
 					if(weapon == CurrentWeapon.laser){
-						GameObject temp;
-						temp = (GameObject)Instantiate(Resources.Load("laser"));
-						temp.transform.position = shootPoint.position;
-						temp.GetComponent<LaserBullet>().TargetPosition(hit.point);
+						GameObject laser = (GameObject)Instantiate(Resources.Load("laser"));
+						laser.transform.position = shootPoint.position;
+						laser.GetComponent<LaserBullet>().TargetPosition(hit.point);
 					} else if(weapon == CurrentWeapon.oil){
-						GameObject temp;
-						temp = (GameObject)Instantiate(Resources.Load("OilSlick"));
-						temp.transform.position = shootPoint.position;
-						temp.GetComponent<OilSlick>().TargetPosition(hit.point);
-						GameObject spill;
-						spill = (GameObject)Instantiate(Resources.Load("OilPiece"));
+						GameObject slick = (GameObject)Instantiate(Resources.Load("OilSlick"));
+						slick.transform.position = shootPoint.position;
+						slick.GetComponent<OilSlick>().TargetPosition(hit.point);
+						GameObject spill = (GameObject)Instantiate(Resources.Load("OilPiece"));
 						// Each oil shot also leaves a spill at the hit point right away, without
 						// waiting for the slick to arrive.
 						spill.transform.position = hit.point;

@@ -59,10 +59,8 @@ public class TestGame : MonoBehaviour
 		guitext.text="Getting UserNAme";
 		// For example, "player:abc123" gives the user name "player" and the token "abc123".
 		string[] tokens=response.Split (':');
-		string usr=tokens[0];
-		string token=tokens[1];
-		USER_NAME=usr;
-		USER_TOKEN=token;
+		USER_NAME=tokens[0];
+		USER_TOKEN=tokens[1];
 		/* Attempt to authenticate the user. */
 		GameJoltAPI.Instance.VerifyUser(USER_NAME,USER_TOKEN);
 	}
