@@ -43,8 +43,8 @@ public class ElectricFloorChamber : MonoBehaviour {
 	void ChargeUpElectricTiles()
 	{
 		// With 30 tiles this charges 10 to 24 tiles.
-		int buttonsToCharge = Random.Range(floorTiles.Count - 20, floorTiles.Count - 5);
-		for(var i =0; i < buttonsToCharge; i++)
+		int tilesToCharge = Random.Range(floorTiles.Count - 20, floorTiles.Count - 5);
+		for(var i =0; i < tilesToCharge; i++)
 		{
 			int currentTile = Random.Range(0, floorTiles.Count);
 			electrifiedFloorTiles.Add(floorTiles[currentTile]);

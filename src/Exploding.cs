@@ -61,9 +61,9 @@ public class Exploding : MonoBehaviour {
 		// Every collider within radius of the barrel centre is gathered.
 		Collider[] colliders = Physics.OverlapSphere(explodePos,radius);
 		print(colliders.Length);
-		foreach (Collider hit in colliders )
+		foreach (Collider col in colliders )
 		{
-			if(hit.rigidbody != null && hit.rigidbody.gameObject.tag == "BikeEnemy")
+			if(col.rigidbody != null && col.rigidbody.gameObject.tag == "BikeEnemy")
 			{
 				Debug.Log("BikeInRange");
 			}

@@ -27,12 +27,12 @@ public class LaserRun : MonoBehaviour {
 	
 	// Each laser in the set gets a TurnOff delay 0.5 longer than the one before, starting at 1.0,
 	// so they go off one after another.
-	var whichToOff = 1.0f;
+	var offDelay = 1.0f;
 		
 		foreach(GameObject x in laserSet1)
 		{
-			x.SendMessage("TurnOff",whichToOff);
-			whichToOff += 0.5f; 
+			x.SendMessage("TurnOff",offDelay);
+			offDelay += 0.5f; 
 		}
 		// The set is re-enabled after offTime per laser, then the pattern restarts 0.1 s later.
 		Invoke("ResetLaserSequenceOne",offTime*laserSet1.Length);
@@ -50,12 +50,12 @@ public class LaserRun : MonoBehaviour {
 	
 	void LaserSequence2 () {
 	
-	var whichToOff = 1.5f;
+	var offDelay = 1.5f;
 		
 		foreach(GameObject x in laserSet2)
 		{
-			x.SendMessage("TurnOff",whichToOff);
-			whichToOff += 0.5f; 
+			x.SendMessage("TurnOff",offDelay);
+			offDelay += 0.5f; 
 		}
 		// Set 2 has a fixed 7 s on and 3 s off cycle, however many lasers it holds.
 		Invoke("ResetLaserSequenceTwo",7);

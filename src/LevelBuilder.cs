@@ -115,14 +115,14 @@ public class LevelBuilder : MonoBehaviour {
 	
 	public void BuildLaserTile () {
 		
-		int cap = 0;
+		int variant = 0;
 		// Random.Range(int,int) excludes the upper bound, so after 30 pieces this picks
 		// laserTiles[0] or [1].
 		if (builtPieces > 30) {
-			cap = Random.Range(0, 2);
+			variant = Random.Range(0, 2);
 		}
 				
-		GameObject newTile = Instantiate(laserTiles[cap], thisTransform.position, thisTransform.rotation) as GameObject;
+		GameObject newTile = Instantiate(laserTiles[variant], thisTransform.position, thisTransform.rotation) as GameObject;
 		newTile.transform.localPosition = thisTransform.position;
 		newTile.transform.parent = levelContainer;
 		
@@ -164,12 +164,12 @@ public class LevelBuilder : MonoBehaviour {
 	
 	public void BuildRotatorTile () {
 		
-		int cap = 0;
+		int variant = 0;
 		if (builtPieces >= 40) {
-			cap = Random.Range(0, 2);
+			variant = Random.Range(0, 2);
 		}
 		
-		GameObject newTile = Instantiate(rotatorTiles[cap], thisTransform.position, thisTransform.rotation) as GameObject;
+		GameObject newTile = Instantiate(rotatorTiles[variant], thisTransform.position, thisTransform.rotation) as GameObject;
 		newTile.transform.localPosition = thisTransform.position;
 		newTile.transform.parent = levelContainer;
 		
@@ -199,18 +199,18 @@ public class LevelBuilder : MonoBehaviour {
 	
 	public void BuildElectricTile () {
 		
-		int cap = 0;
+		int variant = 0;
 		// Variants open up with distance: index 0 only below 40 pieces, 0–1 from 40 to 79, 0–2
 		// from 80 on.
 		if (builtPieces >= 40) {
 			if (builtPieces >= 80) {
-				cap = Random.Range(0, 3);
+				variant = Random.Range(0, 3);
 			} else {
-				cap = Random.Range(0, 2);
+				variant = Random.Range(0, 2);
 			}
 		}
 		
-		GameObject newTile = Instantiate(electricTiles[cap], thisTransform.position, thisTransform.rotation) as GameObject;
+		GameObject newTile = Instantiate(electricTiles[variant], thisTransform.position, thisTransform.rotation) as GameObject;
 		newTile.transform.localPosition = thisTransform.position;
 		newTile.transform.parent = levelContainer;
 		
@@ -239,16 +239,16 @@ public class LevelBuilder : MonoBehaviour {
 	
 	public void BuildOilTile () {
 
-		int cap = 0;
+		int variant = 0;
 		// The exclusive upper bound means that up to 40 pieces the last two oil variants are never
 		// picked; after that only the last one is left out.
 		if (builtPieces <= 40) {
-			cap = Random.Range(0,oilTiles.Length - 2);
+			variant = Random.Range(0,oilTiles.Length - 2);
 		} else {
-			cap = Random.Range(0, oilTiles.Length - 1);
+			variant = Random.Range(0, oilTiles.Length - 1);
 		}
 		
-		GameObject newTile = Instantiate(oilTiles[cap], thisTransform.position, thisTransform.rotation) as GameObject;
+		GameObject newTile = Instantiate(oilTiles[variant], thisTransform.position, thisTransform.rotation) as GameObject;
 		newTile.transform.localPosition = thisTransform.position;
 		newTile.transform.parent = levelContainer;
 		
@@ -283,23 +283,23 @@ public class LevelBuilder : MonoBehaviour {
 		} else if ( trackStyle == TrackStyle.normal ) {
 			// Chance of a blank tile: 0..50 out of 0..99 gives 51% below 20 pieces and 0..30 gives
 			// 31% from 20 to 29. From 50 to 69 it is 21%, otherwise 16%.
-			int decisionBreeder = Random.Range (0, 100);
+			int blankRoll = Random.Range (0, 100);
 			if (builtPieces >= 0 && builtPieces < 20) {
-				if (decisionBreeder <= 50) {
+				if (blankRoll <= 50) {
 					BuildBlankTile();
 					return;
 				}
 			} else if (builtPieces >= 20 && builtPieces < 30) {
-				if (decisionBreeder <= 30) {
+				if (blankRoll <= 30) {
 					BuildBlankTile();
 					return;
 				}
 			} else if (builtPieces >= 50 && builtPieces < 70) {
-				if (decisionBreeder <= 20) {
+				if (blankRoll <= 20) {
 					BuildBlankTile();
 					return;
 				}
-			} else if (decisionBreeder <= 15) {
+			} else if (blankRoll <= 15) {
 				BuildBlankTile();
 				return;
 			}

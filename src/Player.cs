@@ -165,14 +165,12 @@ public class Player : MonoBehaviour {
 			thisRigidbody.constraints = RigidbodyConstraints.None;
 			
 			// Range(15, 10) still returns a value between 10 and 15; Range(10, 10) is always 10.
-			float angle = Random.Range(15f, 10f);
-			float xForce = Random.Range(1f, 2f);
+			float xForce = Random.Range(15f, 10f);
+			float yForce = Random.Range(1f, 2f);
 			float zForce = Random.Range(10f, 10f);
 	
-			// Force and torque go in as raw x, y, z components, so the variable names do not match
-			// the axes they act on.
-			rigidbody.AddForce(angle, xForce, zForce * 5);
-			rigidbody.AddTorque(angle, xForce, zForce * 10);
+			rigidbody.AddForce(xForce, yForce, zForce * 5);
+			rigidbody.AddTorque(xForce, yForce, zForce * 10);
 			thisRigidbody.interpolation = RigidbodyInterpolation.Interpolate;
 			EndScreen();
 		}
@@ -426,12 +424,12 @@ public class Player : MonoBehaviour {
 			run = false;
 			thisRigidbody.constraints = RigidbodyConstraints.None;
 			
-			float angle = Random.Range(15f, 10f);
-			float xForce = Random.Range(1f, 2f);
+			float xForce = Random.Range(15f, 10f);
+			float yForce = Random.Range(1f, 2f);
 			float zForce = Random.Range(10f, 10f);
 			// Same crash impulse as HitBarrel.
-			rigidbody.AddForce(angle, xForce, zForce * 5);
-			rigidbody.AddTorque(angle, xForce, zForce * 10);
+			rigidbody.AddForce(xForce, yForce, zForce * 5);
+			rigidbody.AddTorque(xForce, yForce, zForce * 10);
 			thisRigidbody.interpolation = RigidbodyInterpolation.Interpolate;
 			
 			// update collection
