@@ -530,10 +530,10 @@ public class LevelBuilder : MonoBehaviour {
 	public void BuildLevel () {
 
 		// The exclusive upper bound means the last builderPrefabs entry is never picked.
-		int newTile = Random.Range(0, builderPrefabs.Length-1);
+		int whichToBuild = Random.Range(0, builderPrefabs.Length-1);
 		
 		Debug.Log("Starting Build");
-		GameObject tempLevel = Instantiate(builderPrefabs[newTile], thisTransform.position, thisTransform.rotation) as GameObject;
+		GameObject tempLevel = Instantiate(builderPrefabs[whichToBuild], thisTransform.position, thisTransform.rotation) as GameObject;
 		tempLevel.transform.localPosition = thisTransform.position;
 		tempLevel.transform.parent = levelContainer;
 		
