@@ -8,6 +8,8 @@ public class GameManager : MonoBehaviour {
 	public GameObject currentTestChamber;
 	public GameObject currentDeathChamber;
 	public float newChamberDelay;
+	// Set by the first Win or Lose of a round; until the next chamber loads, a later one changes nothing.
+	private bool roundOver;
 
 	void Start () {
 	
@@ -18,14 +20,19 @@ public class GameManager : MonoBehaviour {
 		int whichToLoad = Random.Range(0, testChambers.Length);
 		currentTestChamber =	Instantiate(testChambers[whichToLoad]) as GameObject;
 		currentTestChamber.transform.position = chamberStartPosition.position;
+		roundOver = false;
 		AnimateInNewChamber();
 	}
 
 	public void Win(){
+	if(roundOver) return;
+	roundOver = true;
 	RemoveCurrentChamber();
 	}
 
 	public void Lose(){
+	if(roundOver) return;
+	roundOver = true;
 	
 		if(currentDeathChamber != null)
 		{

@@ -129,6 +129,13 @@ public class ChamberTests {
 		run.laserSet2[2].active = true;
 		Engine.Step();
 		Assert.False(DunkTankFloor().active);
+
+		// A walk through set 1 touches several lasers, yet the round ends once: one new chamber comes in.
+		Load();
+		Bring(2);
+		Driver.Click(null, Scene.output);
+		Engine.Run(10);
+		Assert.Equal(manager.currentTestChamber, Engine.Live().Single(g => g.name.EndsWith("Chamber")));
 	}
 
 	[Fact]
